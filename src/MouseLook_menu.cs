@@ -60,3 +60,5 @@ public class MouseLook_menu : MonoBehaviour {
 	}
 	
 }
+
+public enum RotationAxes { MouseXAndY = 0, MouseX = 1, MouseY = 2 }

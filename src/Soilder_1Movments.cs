@@ -284,7 +284,7 @@ public class Soilder_1Movments : MonoBehaviour
             this.Die_Steps = 1;
             this.transform.Find("MainCamera").audio.Stop();
             this.sensitivityX = 10;
-            ((MouseLook)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook))).sensitivityY = 15;
+            ((MouseLook_menu)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook_menu))).sensitivityY = 15;
             this.transform.parent.Find("SniperScope").guiTexture.enabled = false;
             GameObject.Find("Cursor").guiTexture.enabled = true;
             Vector3 weaponPosition = this.WeaponsHandel.transform.Find(CharPlayerName).localPosition;
@@ -382,7 +382,7 @@ public class Soilder_1Movments : MonoBehaviour
             if (!this.transform.parent.Find("SniperScope").guiTexture.enabled)
             {
                 this.sensitivityX = 2;
-                ((MouseLook)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook))).sensitivityY = 2;
+                ((MouseLook_menu)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook_menu))).sensitivityY = 2;
                 ((WeaponsSounds)this.WeaponsHandel.transform.Find(CharPlayerName).GetComponent(typeof(WeaponsSounds))).AudioPlay("zoom");
                 int screenWidth = Screen.width;
                 scopeInset = this.transform.parent.transform.Find("SniperScope").guiTexture.pixelInset;
@@ -402,7 +402,7 @@ public class Soilder_1Movments : MonoBehaviour
             else
             {
                 this.sensitivityX = 10;
-                ((MouseLook)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook))).sensitivityY = 15;
+                ((MouseLook_menu)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook_menu))).sensitivityY = 15;
                 this.transform.parent.Find("SniperScope").guiTexture.enabled = false;
                 GameObject.Find("Cursor").guiTexture.enabled = true;
                 weaponPosition = this.WeaponsHandel.transform.Find(CharPlayerName).localPosition;
@@ -569,7 +569,7 @@ public class Soilder_1Movments : MonoBehaviour
                 this.WeaponsHandel.transform.Find(CharPlayerName).localPosition = weaponPosition;
                 this.transform.Find("MainCamera").camera.fieldOfView = 60;
                 this.sensitivityX = 10;
-                ((MouseLook)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook))).sensitivityY = 15;
+                ((MouseLook_menu)this.transform.Find("MainCamera").GetComponent(typeof(MouseLook_menu))).sensitivityY = 15;
             }
             this.Movement = Reload;
             ((WeaponsSounds)this.WeaponsHandel.transform.Find(CharPlayerName).GetComponent(typeof(WeaponsSounds)))

@@ -33,7 +33,7 @@ public class SwitchWeapons : MonoBehaviour
     {
         // A switch may only start when no raise or lower animation is running and the player is
         // alive, so one switch never overlaps another.
-        if (!RuntimeServices.EqualityOperator(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement, UnityRuntimeServices.GetProperty(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))), "WeaponUP")) && ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement != ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown && Soilder_1Movments.Life > 0 && (Input.GetKeyDown("1") || Input.GetKeyDown("2") || Input.GetKeyDown("3") || Input.GetKeyDown("4") || Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.E)))
+        if (!RuntimeServices.EqualityOperator(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement, UnityRuntimeServices.GetProperty(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))), "WeaponUp")) && ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement != ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown && Soilder_1Movments.Life > 0 && (Input.GetKeyDown("1") || Input.GetKeyDown("2") || Input.GetKeyDown("3") || Input.GetKeyDown("4") || Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.E)))
         {
             int num = 0;
             // Q steps back one slot. Below 1 it wraps to slot 4 if grenades remain, otherwise to
@@ -120,7 +120,7 @@ public class SwitchWeapons : MonoBehaviour
                     ((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).transform.localPosition = vector = localPosition;
                     ((Component)((Component)this.transform.parent).camera).camera.fieldOfView = 60f;
                     ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).sensitivityX = 10;
-                    ((MouseLook)((Component)this.transform.parent).GetComponent(typeof(MouseLook))).sensitivityY = 15;
+                    ((MouseLook_menu)((Component)this.transform.parent).GetComponent(typeof(MouseLook_menu))).sensitivityY = 15;
                 }
                 ((WeaponsSounds)((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).GetComponent(typeof(WeaponsSounds))).AudioPlay(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown);
                 // Only the lowering animation starts here. The model swap waits until that
