@@ -99,6 +99,7 @@ public class Game
     void Show()
     {
         output.WriteLine("level " + Application.loadedLevelName);
+        output.WriteLine($"cursor locked {Screen.lockCursor} shown {Screen.showCursor}");
         foreach (var go in Engine.All.Where(o => o.activeInHierarchy))
         {
             if (go.guiText is GUIText text && text.enabled) output.WriteLine($"text {go.name}: {text.text}");
@@ -117,6 +118,16 @@ public class Game
             return;
         }
         output.WriteLine($"{go.name} position {go.transform.position} rotation {go.transform.rotation.eulerAngles} active {go.activeInHierarchy}");
+        if (go.animation is Animation animation)
+            output.WriteLine("  animation " + string.Join(", ", animation.Where(s => s.enabled).Select(s => s.name + " " + Format(s.time))));
+        if (go.audio is AudioSource source) output.WriteLine($"  audio {Format(source.clip)} playing {source.isPlaying}");
+        if (go.collider is Collider collider) output.WriteLine($"  collider enabled {collider.enabled}");
+        if (go.guiTexture is GUITexture texture)
+            output.WriteLine($"  guiTexture enabled {texture.enabled} texture {Format(texture.texture)} inset ({Format(texture.pixelInset.x)}, {Format(texture.pixelInset.y)}, {Format(texture.pixelInset.width)}, {Format(texture.pixelInset.height)}) color ({Format(texture.color.r)}, {Format(texture.color.g)}, {Format(texture.color.b)}, {Format(texture.color.a)}) scale {go.transform.localScale}");
+        if (go.guiText is GUIText text) output.WriteLine($"  guiText enabled {text.enabled} text {text.text}");
+        if (go.light is Light light) output.WriteLine($"  light enabled {light.enabled}");
+        if (go.renderer is Renderer renderer) output.WriteLine($"  renderer enabled {renderer.enabled} red {Format(renderer.material.color.r)}");
+        if (go.camera is Camera camera) output.WriteLine($"  camera enabled {camera.enabled} fieldOfView {Format(camera.fieldOfView)}");
         foreach (var script in go.GetComponents(typeof(MonoBehaviour)))
         {
             var type = script.GetType();

@@ -75,7 +75,7 @@ public static class Levels
 
     static void MainMenu()
     {
-        var camera = Make("Main Camera", null, new Vector3(0, 1, 0));
+        var camera = Make("MenuCamera", null, new Vector3(0, 1, 0));
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>();
         var gun = Make("Gun", camera.transform, new Vector3(0.3f, -0.3f, 0.5f)).AddComponent<Animation>();

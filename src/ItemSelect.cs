@@ -13,6 +13,8 @@ public class ItemSelect : MonoBehaviour{
 	
 	public void Awake()
 	{
+		// StopGame is static: a later visit to the menu starts stopped like the first.
+		StopGame = true;
 		// Sizes both full-screen overlays to the window once at load; a later resolution change is
 		// not followed.
 		Screen.lockCursor = true;

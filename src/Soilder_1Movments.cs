@@ -131,6 +131,12 @@ public class Soilder_1Movments : MonoBehaviour
 
     public virtual void Awake()
     {
+        // The statics outlive a level, so a new game starts from the first game's values.
+        Soilder_1Movments.Life = 100;
+        Soilder_1Movments.PartsCount = 0;
+        Soilder_1Movments.PartName = string.Empty;
+        Soilder_1Movments.StopGame = true;
+        Soilder_1Movments.Hitting = false;
         // Weapon tables are indexed by slot 1 to 4; index 0 is never set. The original values are
         // kept so reloads can refill to full.
         ListWeapponNemes[1] = "Knife";

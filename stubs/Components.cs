@@ -47,7 +47,10 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        internal bool playing;
+        public string name;
+
+        // Whether the clip is playing.
+        public bool enabled;
 
         public float time;
 
@@ -56,24 +59,31 @@ namespace UnityEngine
     }
 
     // Any clip name plays.
-    public class Animation : Behaviour
+    public class Animation : Behaviour, IEnumerable<AnimationState>
     {
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
-        public AnimationState this[string name] => states.TryGetValue(name, out var state) ? state : states[name] = new AnimationState();
+        internal override void Cloned() =>
+            states = states.Values.ToDictionary(s => s.name, s => new AnimationState { name = s.name, length = s.length });
 
-        public bool isPlaying => states.Values.Any(s => s.playing);
+        public AnimationState this[string name] => states.TryGetValue(name, out var state) ? state : states[name] = new AnimationState { name = name };
 
-        public bool IsPlaying(string name) => this[name].playing;
+        public IEnumerator<AnimationState> GetEnumerator() => states.Values.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public bool isPlaying => states.Values.Any(s => s.enabled);
+
+        public bool IsPlaying(string name) => this[name].enabled;
 
         // Starts the clip from 0 unless it is already playing; the others stop.
         public bool Play(string name)
         {
             var state = this[name];
-            if (state.playing) return true;
-            foreach (var other in states.Values) other.playing = false;
+            if (state.enabled) return true;
+            foreach (var other in states.Values) other.enabled = false;
             state.time = 0;
-            state.playing = true;
+            state.enabled = true;
             return true;
         }
 
@@ -81,13 +91,13 @@ namespace UnityEngine
 
         internal void Advance(float dt)
         {
-            foreach (var state in states.Values.Where(s => s.playing))
+            foreach (var state in states.Values.Where(s => s.enabled))
             {
                 state.time += dt;
                 if (state.time >= state.length)
                 {
                     state.time = state.length;
-                    state.playing = false;
+                    state.enabled = false;
                 }
             }
         }
@@ -117,6 +127,8 @@ namespace UnityEngine
     public class Renderer : Behaviour
     {
         public Material material = new Material();
+
+        internal override void Cloned() => material = new Material { color = material.color };
     }
 
     public class Camera : Behaviour

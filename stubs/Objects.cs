@@ -58,6 +58,8 @@ namespace UnityEngine
             return original is Component ? map[original] : copy;
         }
 
+        static readonly MethodInfo ShallowCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
         static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name) { tag = source.tag, activeSelf = source.activeSelf };
@@ -71,6 +73,10 @@ namespace UnityEngine
             foreach (var component in source.components.Where(x => x is not Transform))
             {
                 var clone = (Component)component.MemberwiseClone();
+                clone.Cloned();
+                foreach (var field in Engine.Fields(clone.GetType()))
+                    if (field.GetValue(clone) is object value && value.GetType().IsSerializable && value.GetType().IsClass && value is not string && value is not Object)
+                        field.SetValue(clone, ShallowCopy.Invoke(value, null));
                 clone.gameObject = copy;
                 clone.destroyed = false;
                 if (clone is MonoBehaviour script) script.awoken = script.started = false;
@@ -150,6 +156,11 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
         public Transform transform => gameObject.transform;
+
+        // A copy made by Instantiate takes its own copies of what the engine keeps inside.
+        internal virtual void Cloned()
+        {
+        }
 
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
 
