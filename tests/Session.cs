@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -15,19 +14,16 @@ public sealed class Session
 
     public Session(params string[] lines)
     {
-        foreach (var type in typeof(ItemSelect).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour))))
-        {
-            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        ItemSelect.StopGame = true;
+        (Soilder_1Movments.StopGame, Soilder_1Movments.Hitting, Soilder_1Movments.Life) = (true, false, 100);
+        (Soilder_1Movments.HideMessage, Soilder_1Movments.PartName, Soilder_1Movments.PartsCount) = (false, string.Empty, 0);
         Game = new Game(output);
         Run(lines);
     }
 
     // Level_1 after the start screen's click, with L85A1 raised.
     public static Session Level1(params string[] lines) =>
-        new Session(new[] { "load Level_1", "click", "frames 60" }.Concat(lines).ToArray());
+        new Session(new[] { "load Level_1", "click", "frames 65" }.Concat(lines).ToArray());
 
     // Runs the commands and returns what they printed.
     public string Run(params string[] lines)
