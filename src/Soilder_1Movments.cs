@@ -713,7 +713,7 @@ public class Soilder_1Movments : MonoBehaviour
                 .AudioPlay(Movement);
             }
         }
-        // Only the body turns horizontally; vertical look is done by MouseLook on the camera.
+        // Only the body turns horizontally; vertical look is done by MouseLook_menu on the camera.
         this.transform.Rotate(0, Input.GetAxis("Mouse X") * this.sensitivityX, 0);
         GameObject.Find("MainCamera").transform.Rotate(0, 0, 0);
     }

@@ -372,13 +372,15 @@ public class WorldTests
     [Fact]
     public void ANewGameAfterDyingStartsLikeTheFirst()
     {
-        var game = Session.Level1(FetchTheWheel);
+        var game = new Session(new[] { "click", "mouse 1 0", "click", "frames 200", "frames 480", "click", "frames 65" }.Concat(FetchTheWheel).ToArray());
+        Assert.Equal("Wheel", Soilder_1Movments.PartName);
         game.Run("click");
         Player.position = new Vector3(470, 0, 635);
         game.Run("frames 1");
         Assert.Equal("Door", Soilder_1Movments.PartName);
         Die(game);
-        game.Run("frames 110", "point GoToMainMenu", "click", "point ConfirmMainMenu_Yes", "click");
+        game.Run("frames 110", "point GoToMainMenu", "click", "point ConfirmMainMenu_Yes", "click", "mouse 1 0");
+        Assert.Contains("rotation (0.00, 0.00, 0.00)", game.Show("MenuCamera"));
         var loaded = game.Run("click", "mouse 1 0", "click", "frames 200", $"frames {Levels.CutSceneLength * 60}");
         Assert.EndsWith("level Level_1\n", loaded.Replace("\r", ""));
         game.Run("frames 30");
