@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -58,8 +57,6 @@ namespace UnityEngine
             return original is Component ? map[original] : copy;
         }
 
-        static readonly MethodInfo ShallowCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-
         static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name) { tag = source.tag, activeSelf = source.activeSelf };
@@ -74,9 +71,6 @@ namespace UnityEngine
             {
                 var clone = (Component)component.MemberwiseClone();
                 clone.Cloned();
-                foreach (var field in Engine.Fields(clone.GetType()))
-                    if (field.GetValue(clone) is object value && value.GetType().IsSerializable && value.GetType().IsClass && value is not string && value is not Object)
-                        field.SetValue(clone, ShallowCopy.Invoke(value, null));
                 clone.gameObject = copy;
                 clone.destroyed = false;
                 if (clone is MonoBehaviour script) script.awoken = script.started = false;
