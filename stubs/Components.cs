@@ -127,8 +127,6 @@ namespace UnityEngine
     public class Renderer : Behaviour
     {
         public Material material = new Material();
-
-        internal override void Cloned() => material = new Material { color = material.color };
     }
 
     public class Camera : Behaviour
