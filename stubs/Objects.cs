@@ -98,8 +98,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public GameObject gameObject => this;
-
         // Scripts cast a game object to Component: it stands as its transform.
         public static explicit operator Component(GameObject go) => go?.transform;
 
@@ -147,7 +145,7 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
 
         public Transform transform => gameObject.transform;
 
