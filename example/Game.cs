@@ -26,7 +26,7 @@ public class Game
 
     public bool Quit => Engine.QuitRequested;
 
-    public void Frames(int count)
+    void Frames(int count)
     {
         for (int i = 0; i < count && !Quit; i++) Engine.Frame();
         if (Quit && !quitPrinted)

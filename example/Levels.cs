@@ -131,7 +131,7 @@ public static class Levels
         }
     }
 
-    public static readonly string[] Parts = { "Wheel", "Engine", "Door", "Battery", "Hood", "Mirror" };
+    static readonly string[] Parts = { "Wheel", "Engine", "Door", "Battery", "Hood", "Mirror" };
 
     static readonly Vector3[] PartPositions =
     {

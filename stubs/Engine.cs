@@ -19,7 +19,7 @@ namespace UnityEngine
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Object> destroyQueue = new List<Object>();
+        internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
         internal static readonly List<Timer> timers = new List<Timer>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static string pendingLevel, loadedLevel = string.Empty;
@@ -32,7 +32,7 @@ namespace UnityEngine
         public static TextWriter Log = Console.Out;
 
         // The host's builder: makes the objects of the level with that name.
-        public static Action<string> Builder = _ => { };
+        static Action<string> Builder;
 
         // The object that the host says is under the pointer.
         public static GameObject Pointed;
@@ -176,15 +176,8 @@ namespace UnityEngine
             if (!coroutines.Contains(coroutine)) coroutines.Add(coroutine);
         }
 
-        static void Kill(Object obj)
+        static void Kill(GameObject go)
         {
-            if (obj is Component component)
-            {
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
-                return;
-            }
-            var go = (GameObject)obj;
             foreach (var child in go.transform.children.ToList()) Kill(child.gameObject);
             go.transform.parent?.children.Remove(go.transform);
             go.destroyed = true;
@@ -203,14 +196,6 @@ namespace UnityEngine
             pendingLevel = null;
             loadedLevel = level;
             Builder(level);
-        }
-
-        // The fields of a script's own classes.
-        internal static IEnumerable<FieldInfo> Fields(Type type)
-        {
-            for (var t = type; t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
-                foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    yield return field;
         }
     }
 

@@ -33,7 +33,7 @@ namespace UnityEngine
         // Takes effect at the end of the frame, with the object's children.
         public static void Destroy(Object obj)
         {
-            if (obj) Engine.destroyQueue.Add(obj);
+            if (obj is GameObject go && go) Engine.destroyQueue.Add(go);
         }
 
         // Copies the object, its children and its scripts' fields; the copy is active and gets
@@ -45,13 +45,6 @@ namespace UnityEngine
             var copy = Copy(source, null, map);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (var pair in map)
-            {
-                if (pair.Value is not Component component) continue;
-                foreach (var field in Engine.Fields(component.GetType()))
-                    if (field.GetValue(component) is Object target && map.TryGetValue(target, out var mapped))
-                        field.SetValue(component, mapped);
-            }
             copy.activeSelf = true;
             foreach (var script in map.Values.OfType<MonoBehaviour>()) Engine.Awake(script);
             return original is Component ? map[original] : copy;
@@ -72,7 +65,6 @@ namespace UnityEngine
                 var clone = (Component)component.MemberwiseClone();
                 clone.Cloned();
                 clone.gameObject = copy;
-                clone.destroyed = false;
                 if (clone is MonoBehaviour script) script.awoken = script.started = false;
                 copy.components.Add(clone);
                 map[component] = clone;
