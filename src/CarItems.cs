@@ -68,8 +68,8 @@ public class CarItems : MonoBehaviour
                 transform.parent = GameObject.Find("Enimes").transform;
             }
         }
-        // Away from the player, the glow fades back towards 0.6 red at 0.01 per frame.
-        if (Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) > 10f && ((Component)((Component)this.transform).transform).renderer.material.color.r > 0.6f)
+        // Outside the glow's radius, the glow fades back towards 0.6 red at 0.01 per frame.
+        if (Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) >= this.Distance && ((Component)((Component)this.transform).transform).renderer.material.color.r > 0.6f)
         {
             float num2 = ((Component)((Component)this.transform).transform).renderer.material.color.r - 0.01f;
             Color color = ((Component)((Component)this.transform).transform).renderer.material.color;

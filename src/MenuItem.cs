@@ -230,11 +230,15 @@ public class MenuItem : MonoBehaviour
 
 	public virtual IEnumerator ShowHideGamePlayMenu(bool State)
 	{
-		// A missing UnityEngine.Object converts to false, so scenes that lack any of these three
+		// A missing UnityEngine.Object converts to false, so scenes that lack any of these four
 		// buttons skip them.
 		if ((bool) GameObject.Find("ResumeGame"))
 		{
 			GameObject.Find("ResumeGame").guiTexture.enabled = State;
+		}
+		if ((bool) GameObject.Find("LoadGame"))
+		{
+			GameObject.Find("LoadGame").guiTexture.enabled = State;
 		}
 		if ((bool) GameObject.Find("GoToMainMenu"))
 		{
@@ -257,9 +261,9 @@ public class MenuItem : MonoBehaviour
 		if (ScaleButton.Scale)
 		{
 			// OnMouseOver runs every frame, so the button pulses. It grows by ScaledValue until x
-			// reaches MaxScale, then shrinks until x reaches 0, then grows again. For example,
-			// with ScaledValue 0.01, going from 1.0 to 1.2 takes about 20 frames. Both blocks run
-			// in the same frame, so shrinking starts on the frame the limit is hit.
+			// reaches MaxScale, then shrinks back to its size in the scene, then grows again. For
+			// example, with ScaledValue 0.01, going from 1.0 to 1.2 takes about 20 frames. Both
+			// blocks run in the same frame, so shrinking starts on the frame the limit is hit.
 			if (!(transform.localScale.x >= ScaleButton.MaxScale) && !Scaled)
 			{
 				Vector3 localScale = transform.localScale;
@@ -271,7 +275,7 @@ public class MenuItem : MonoBehaviour
 			{
 				Scaled = true;
 			}
-			if (!(transform.localScale.x <= 0) && Scaled)
+			if (!(transform.localScale.x <= ButtonWidth) && Scaled)
 			{
 				Vector3 localScale = transform.localScale;
 				localScale.x -= ScaleButton.ScaledValue;

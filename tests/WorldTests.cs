@@ -281,7 +281,7 @@ public class WorldTests
     {
         var game = Session.Level1("press Escape");
         var shown = game.Show();
-        foreach (var name in new[] { "ResumeGame", "GoToMainMenu", "ExitGame", "Mouse" }) Assert.Contains("texture " + name, shown);
+        foreach (var name in new[] { "ResumeGame", "LoadGame", "GoToMainMenu", "ExitGame", "Mouse" }) Assert.Contains("texture " + name, shown);
         Assert.False(Soilder_1Movments.StopGame);
         game.Run("frames 12");
         Assert.True(Soilder_1Movments.StopGame);
@@ -290,9 +290,12 @@ public class WorldTests
         game.Run("point ResumeGame", "click");
         shown = game.Show();
         Assert.DoesNotContain("texture ResumeGame", shown);
+        Assert.DoesNotContain("texture LoadGame", shown);
         Assert.Contains("cursor locked True", shown);
         game.Run("frames 12");
         Assert.False(Soilder_1Movments.StopGame);
+        game.Run("press Escape", "frames 12", "point LoadGame", "click");
+        Assert.Equal(new Vector3(445, 5, 610).ToString(), Player.position.ToString());
     }
 
     [Fact]
