@@ -19,12 +19,12 @@ public class DestroyUrSelf : MonoBehaviour
     public virtual void Awake()
     {
         // Invoke calls by name, so this string must match the method below.
-        this.Invoke("Destroy", (float)this.time);
+        this.Invoke("Destroy", this.time);
     }
 
     public virtual void Destroy()
     {
-        UnityEngine.Object.Destroy(((Component)((Component)this.transform).gameObject).gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     public virtual void Main()

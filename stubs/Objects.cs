@@ -90,9 +90,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        // Scripts cast a game object to Component: it stands as its transform.
-        public static explicit operator Component(GameObject go) => go?.transform;
-
         public bool activeInHierarchy => activeSelf && this && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         // Active objects of the loaded level by name.
