@@ -47,73 +47,73 @@ public class WeaponsSounds : MonoBehaviour
         // does not restart it. Run always restarts it.
         if (SoundName == "walk")
         {
-            if (!((Component)((Component)this.transform.parent).audio).audio.isPlaying)
+            if (!this.transform.parent.audio.isPlaying)
             {
-                ((AudioSource)((Component)((Component)this.transform.parent).audio).audio).Play();
+                this.transform.parent.audio.Play();
             }
         }
         else
         {
             if (SoundName == "run")
             {
-                ((AudioSource)((Component)((Component)this.transform.parent).audio).audio).Play();
+                this.transform.parent.audio.Play();
             }
         }
         // Each branch swaps the clip and then plays it, which cuts off any weapon sound already
         // playing on this source.
         if (SoundName == "zoom")
         {
-            ((Component)this.audio).audio.clip = this.Zoom;
-            ((AudioSource)((Component)this.audio).audio).Play();
+            this.audio.clip = this.Zoom;
+            this.audio.Play();
         }
         else
         {
             if (SoundName == "shoot")
             {
-                ((Component)this.audio).audio.clip = this.Shoot;
-                ((AudioSource)((Component)this.audio).audio).Play();
+                this.audio.clip = this.Shoot;
+                this.audio.Play();
             }
             else
             {
                 if (SoundName == "dryfire")
                 {
-                    ((Component)this.audio).audio.clip = this.DryFire;
-                    ((AudioSource)((Component)this.audio).audio).Play();
+                    this.audio.clip = this.DryFire;
+                    this.audio.Play();
                 }
                 else
                 {
                     if (SoundName == "reload")
                     {
-                        ((Component)this.audio).audio.clip = this.Reload;
-                        ((AudioSource)((Component)this.audio).audio).Play();
+                        this.audio.clip = this.Reload;
+                        this.audio.Play();
                     }
                     else
                     {
                         if (SoundName == "up")
                         {
-                            ((Component)this.audio).audio.clip = this.WeaponUp;
-                            ((AudioSource)((Component)this.audio).audio).Play();
+                            this.audio.clip = this.WeaponUp;
+                            this.audio.Play();
                         }
                         else
                         {
                             if (SoundName == "down")
                             {
-                                ((Component)this.audio).audio.clip = this.WeaponDown;
-                                ((AudioSource)((Component)this.audio).audio).Play();
+                                this.audio.clip = this.WeaponDown;
+                                this.audio.Play();
                             }
                             else
                             {
                                 if (SoundName == "hit")
                                 {
-                                    ((Component)this.audio).audio.clip = this.Hit;
-                                    ((AudioSource)((Component)this.audio).audio).Play();
+                                    this.audio.clip = this.Hit;
+                                    this.audio.Play();
                                 }
                                 else
                                 {
                                     if (SoundName == "die")
                                     {
-                                        ((Component)this.audio).audio.clip = this.Die;
-                                        ((AudioSource)((Component)this.audio).audio).Play();
+                                        this.audio.clip = this.Die;
+                                        this.audio.Play();
                                     }
                                 }
                             }
