@@ -37,28 +37,25 @@ public class GrenadeExplosion : MonoBehaviour
 
     public virtual void DestorySelf()
     {
-        Vector3 vector = this.transform.position;
         // Only colliders tagged "enemy" take damage. explosionPower is never applied.
-        Collider[] array = Physics.OverlapSphere(vector, this.explosionRadius);
-        int num = 0;
-        Collider[] array2 = array;
-        for (int length = array2.Length; num < length; num++)
+        Collider[] colliders = Physics.OverlapSphere(this.transform.position, this.explosionRadius);
+        for (int i = 0; i < colliders.Length; i++)
         {
             // Null entries are skipped before the tag is read.
-            if (!((UnityEngine.Object)array2[num] != (UnityEngine.Object)null))
+            if (colliders[i] == null)
             {
                 continue;
             }
             // Every enemy collider in the 5 unit radius loses 100 Life, with no falloff over
             // distance. An enemy with two colliders is hit twice.
-            if (((Component)((Component)array2[num]).collider).collider.tag == "enemy")
+            if (colliders[i].tag == "enemy")
             {
-                ((Enemies)((Component)((Component)array2[num]).collider).gameObject.GetComponent(typeof(Enemies))).Life = (int)((float)((Enemies)((Component)((Component)array2[num]).collider).gameObject.GetComponent(typeof(Enemies))).Life - this.explosionDamage);
+                ((Enemies)colliders[i].gameObject.GetComponent(typeof(Enemies))).Life = (int)(((Enemies)colliders[i].gameObject.GetComponent(typeof(Enemies))).Life - this.explosionDamage);
             }
         }
         // The effect is spawned before the grenade is destroyed, at the same position.
-        Transform transform = (Transform)UnityEngine.Object.Instantiate(this.Explosion, this.transform.position, Quaternion.identity);
-        UnityEngine.Object.Destroy(((Component)this).gameObject);
+        UnityEngine.Object.Instantiate(this.Explosion, this.transform.position, Quaternion.identity);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     public virtual void Main()
