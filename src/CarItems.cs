@@ -35,7 +35,7 @@ public class CarItems : MonoBehaviour
         this.Player = GameObject.Find("Player").transform;
         // Every part except Mirror spawns one enemy 10 seconds after start and then every 30
         // seconds, even after pickup is impossible.
-        if (((Component)this.transform).tag == "parts" && ((UnityEngine.Object)((Component)this.transform).transform).name != "Mirror")
+        if (this.tag == "parts" && this.name != "Mirror")
         {
             this.InvokeRepeating("RandomEnemy", 10f, 30f);
         }
@@ -49,11 +49,11 @@ public class CarItems : MonoBehaviour
         }
         // Moving 35 units away rearms the proximity spawn, so coming back within 15 units spawns
         // another wave.
-        if (this.CreatedEnemy && Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) >= 35f)
+        if (this.CreatedEnemy && Vector3.Distance(this.transform.position, this.Player.position) >= 35f)
         {
             this.CreatedEnemy = false;
         }
-        if ((UnityEngine.Object)this.EnemyCreate != (UnityEngine.Object)null && !this.CreatedEnemy && ((Component)this.transform).tag == "parts" && Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) <= 15f)
+        if (this.EnemyCreate != null && !this.CreatedEnemy && this.tag == "parts" && Vector3.Distance(this.transform.position, this.Player.position) <= 15f)
         {
             this.CreatedEnemy = true;
             for (int num = 1; num <= this.CountEnemyCreate; num++)
@@ -61,55 +61,48 @@ public class CarItems : MonoBehaviour
                 Vector3 position;
                 position = default(Vector3);
                 // Enemies appear in a 20 by 20 square centred on the part, at the part's height.
-                position.x = UnityEngine.Random.Range(((Component)this.transform).transform.position.x - 10f, ((Component)this.transform).transform.position.x + 10f);
-                position.y = ((Component)this.transform).transform.position.y;
-                position.z = UnityEngine.Random.Range(((Component)this.transform).transform.position.z - 10f, ((Component)this.transform).transform.position.z + 10f);
-                Transform transform = (Transform)UnityEngine.Object.Instantiate(this.EnemyCreate, position, Quaternion.identity);
-                transform.parent = GameObject.Find("Enimes").transform;
+                position.x = UnityEngine.Random.Range(this.transform.position.x - 10f, this.transform.position.x + 10f);
+                position.y = this.transform.position.y;
+                position.z = UnityEngine.Random.Range(this.transform.position.z - 10f, this.transform.position.z + 10f);
+                Transform enemy = (Transform)UnityEngine.Object.Instantiate(this.EnemyCreate, position, Quaternion.identity);
+                enemy.parent = GameObject.Find("Enimes").transform;
             }
         }
         // Outside the glow's radius, the glow fades back towards 0.6 red at 0.01 per frame.
-        if (Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) >= this.Distance && ((Component)((Component)this.transform).transform).renderer.material.color.r > 0.6f)
+        if (Vector3.Distance(this.transform.position, this.Player.position) >= this.Distance && this.renderer.material.color.r > 0.6f)
         {
-            float num2 = ((Component)((Component)this.transform).transform).renderer.material.color.r - 0.01f;
-            Color color = ((Component)((Component)this.transform).transform).renderer.material.color;
-            color.r = num2;
-            ((Component)((Component)this.transform).transform).renderer.material.color = color;
-            float num3 = ((Component)((Component)this.transform).transform).renderer.material.color.g - 0.01f;
-            Color color3 = ((Component)((Component)this.transform).transform).renderer.material.color;
-            color3.g = num3;
-            ((Component)((Component)this.transform).transform).renderer.material.color = color3;
-            float num4 = ((Component)((Component)this.transform).transform).renderer.material.color.b - 0.01f;
-            Color color5 = ((Component)((Component)this.transform).transform).renderer.material.color;
-            color5.b = num4;
-            ((Component)((Component)this.transform).transform).renderer.material.color = color5;
+            Color color = this.renderer.material.color;
+            color.r -= 0.01f;
+            color.g -= 0.01f;
+            color.b -= 0.01f;
+            this.renderer.material.color = color;
         }
         // Distance is 5 near the car and 25 elsewhere. It sets the radius of the glow pulse below.
-        if (((UnityEngine.Object)((Component)this.transform).transform).name == "MainCar" && Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) < 5f)
+        if (this.name == "MainCar" && Vector3.Distance(this.transform.position, this.Player.position) < 5f)
         {
             this.Distance = 5f;
             // Delivering a part hides its placeholder and shows the child named PartName +
             // "_real". Both children must exist on the car.
             if (Input.GetMouseButtonUp(0) && Soilder_1Movments.PartName != string.Empty)
             {
-                ((Component)((Component)((Component)this.transform).transform.Find(Soilder_1Movments.PartName)).transform).renderer.enabled = false;
-                ((Component)((Component)((Component)this.transform).transform.Find(RuntimeServices.op_Addition(Soilder_1Movments.PartName, "_real"))).transform).renderer.enabled = true;
+                this.transform.Find(Soilder_1Movments.PartName).renderer.enabled = false;
+                this.transform.Find(RuntimeServices.op_Addition(Soilder_1Movments.PartName, "_real")).renderer.enabled = true;
                 Soilder_1Movments.PartName = string.Empty;
                 Soilder_1Movments.PartsCount++;
                 GameObject.Find("PartsCount").guiText.text = RuntimeServices.op_Addition(Soilder_1Movments.PartsCount.ToString(), "/6");
-                ((CheckPoint)((Component)this.Player).GetComponent(typeof(CheckPoint))).Save();
-                ((GUIText)GameObject.Find("GUICheckpoint").guiText).enabled = true;
+                ((CheckPoint)this.Player.GetComponent(typeof(CheckPoint))).Save();
+                GameObject.Find("GUICheckpoint").guiText.enabled = true;
                 GameObject.Find("CarryObject_Off").audio.Play();
                 this.Invoke("HideCheckpoint", 1f);
                 // The sixth delivery stops the game and loads the cutscene after half a second.
                 if (Soilder_1Movments.PartsCount == 6)
                 {
                     Soilder_1Movments.StopGame = true;
-                    ((Soilder_1Movments)((Component)this.Player).GetComponent(typeof(Soilder_1Movments))).Movement = "stand";
+                    ((Soilder_1Movments)this.Player.GetComponent(typeof(Soilder_1Movments))).Movement = "stand";
                     this.Invoke("Win", 0.5f);
                 }
                 this.CreatedEnemy = false;
-                ((GUITexture)GameObject.Find("GUI_CarryObject").guiTexture).texture = null;
+                GameObject.Find("GUI_CarryObject").guiTexture.texture = null;
             }
         }
         else
@@ -118,70 +111,56 @@ public class CarItems : MonoBehaviour
         }
         // Within 3 units, a part is picked up only when the player's hands are empty. Otherwise
         // the player sees a warning each frame.
-        if (((Component)this.transform).tag == "parts" && Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) <= 3f)
+        if (this.tag == "parts" && Vector3.Distance(this.transform.position, this.Player.position) <= 3f)
         {
             if (Soilder_1Movments.PartName == string.Empty)
             {
-                Soilder_1Movments.PartName = ((UnityEngine.Object)((Component)this.transform).transform).name;
+                Soilder_1Movments.PartName = this.name;
                 // Destroy takes effect at the end of the frame, so the lines below still run.
-                UnityEngine.Object.Destroy(((Component)this).gameObject);
-                ((GUITexture)GameObject.Find("GUI_CarryObject").guiTexture).texture = this.Icon;
+                UnityEngine.Object.Destroy(this.gameObject);
+                GameObject.Find("GUI_CarryObject").guiTexture.texture = this.Icon;
                 GameObject.Find("CarryObject_On").audio.Play();
                 // The first part ever picked up also shows a message to the player.
                 if (Soilder_1Movments.PartsCount == 0)
                 {
-                    ((GUITexture)GameObject.Find("BackMessageText").guiTexture).enabled = true;
-                    ((GUIText)GameObject.Find("MessageL1").guiText).enabled = true;
-                    ((GUIText)GameObject.Find("MessageL2").guiText).enabled = true;
+                    GameObject.Find("BackMessageText").guiTexture.enabled = true;
+                    GameObject.Find("MessageL1").guiText.enabled = true;
+                    GameObject.Find("MessageL2").guiText.enabled = true;
                     Soilder_1Movments.HideMessage = true;
                 }
             }
             else
             {
-                ((GUITexture)GameObject.Find("BackMessageText").guiTexture).enabled = true;
+                GameObject.Find("BackMessageText").guiTexture.enabled = true;
                 GameObject.Find("MessageL1").guiText.text = "You can't carry more than more one object";
-                ((GUIText)GameObject.Find("MessageL1").guiText).enabled = true;
+                GameObject.Find("MessageL1").guiText.enabled = true;
                 Soilder_1Movments.HideMessage = true;
             }
         }
         // Within range the colour pulses between 0.6 and 1 red. ColorChange picks the direction,
         // and at 0.01 per frame each half takes about 40 frames.
-        if (Vector3.Distance(((Component)this.transform).transform.position, this.Player.position) < this.Distance)
+        if (Vector3.Distance(this.transform.position, this.Player.position) < this.Distance)
         {
             if (!this.ColorChange)
             {
-                float num5 = ((Component)((Component)this.transform).transform).renderer.material.color.r + 0.01f;
-                Color color = ((Component)((Component)this.transform).transform).renderer.material.color;
-                color.r = num5;
-                ((Component)((Component)this.transform).transform).renderer.material.color = color;
-                float num6 = ((Component)((Component)this.transform).transform).renderer.material.color.g + 0.01f;
-                Color color3 = ((Component)((Component)this.transform).transform).renderer.material.color;
-                color3.g = num6;
-                ((Component)((Component)this.transform).transform).renderer.material.color = color3;
-                float num7 = ((Component)((Component)this.transform).transform).renderer.material.color.b + 0.01f;
-                Color color5 = ((Component)((Component)this.transform).transform).renderer.material.color;
-                color5.b = num7;
-                ((Component)((Component)this.transform).transform).renderer.material.color = color5;
-                if (((Component)((Component)this.transform).transform).renderer.material.color.r >= 1f)
+                Color color = this.renderer.material.color;
+                color.r += 0.01f;
+                color.g += 0.01f;
+                color.b += 0.01f;
+                this.renderer.material.color = color;
+                if (this.renderer.material.color.r >= 1f)
                 {
                     this.ColorChange = true;
                 }
             }
             if (this.ColorChange)
             {
-                float num8 = ((Component)((Component)this.transform).transform).renderer.material.color.r - 0.01f;
-                Color color = ((Component)((Component)this.transform).transform).renderer.material.color;
-                color.r = num8;
-                ((Component)((Component)this.transform).transform).renderer.material.color = color;
-                float num9 = ((Component)((Component)this.transform).transform).renderer.material.color.g - 0.01f;
-                Color color3 = ((Component)((Component)this.transform).transform).renderer.material.color;
-                color3.g = num9;
-                ((Component)((Component)this.transform).transform).renderer.material.color = color3;
-                float num10 = ((Component)((Component)this.transform).transform).renderer.material.color.b - 0.01f;
-                Color color5 = ((Component)((Component)this.transform).transform).renderer.material.color;
-                color5.b = num10;
-                ((Component)((Component)this.transform).transform).renderer.material.color = color5;
-                if (((Component)((Component)this.transform).transform).renderer.material.color.r <= 0.6f)
+                Color color = this.renderer.material.color;
+                color.r -= 0.01f;
+                color.g -= 0.01f;
+                color.b -= 0.01f;
+                this.renderer.material.color = color;
+                if (this.renderer.material.color.r <= 0.6f)
                 {
                     this.ColorChange = false;
                 }
@@ -196,18 +175,18 @@ public class CarItems : MonoBehaviour
 
     public virtual void HideCheckpoint()
     {
-        ((GUIText)GameObject.Find("GUICheckpoint").guiText).enabled = false;
+        GameObject.Find("GUICheckpoint").guiText.enabled = false;
     }
 
     public virtual void RandomEnemy()
     {
         Vector3 position;
         position = default(Vector3);
-        position.x = UnityEngine.Random.Range(((Component)this.transform).transform.position.x - 10f, ((Component)this.transform).transform.position.x + 10f);
-        position.y = ((Component)this.transform).transform.position.y;
-        position.z = UnityEngine.Random.Range(((Component)this.transform).transform.position.z - 10f, ((Component)this.transform).transform.position.z + 10f);
-        Transform transform = (Transform)UnityEngine.Object.Instantiate(this.EnemyCreate, position, Quaternion.identity);
-        transform.parent = GameObject.Find("Enimes").transform;
+        position.x = UnityEngine.Random.Range(this.transform.position.x - 10f, this.transform.position.x + 10f);
+        position.y = this.transform.position.y;
+        position.z = UnityEngine.Random.Range(this.transform.position.z - 10f, this.transform.position.z + 10f);
+        Transform enemy = (Transform)UnityEngine.Object.Instantiate(this.EnemyCreate, position, Quaternion.identity);
+        enemy.parent = GameObject.Find("Enimes").transform;
     }
 
     public virtual void Main()
