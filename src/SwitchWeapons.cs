@@ -33,7 +33,7 @@ public class SwitchWeapons : MonoBehaviour
     {
         // A switch may only start when no raise or lower animation is running and the player is
         // alive, so one switch never overlaps another.
-        if (!RuntimeServices.EqualityOperator(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement, UnityRuntimeServices.GetProperty(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))), "WeaponUp")) && ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement != ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown && Soilder_1Movments.Life > 0 && (Input.GetKeyDown("1") || Input.GetKeyDown("2") || Input.GetKeyDown("3") || Input.GetKeyDown("4") || Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.E)))
+        if (!RuntimeServices.EqualityOperator(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement, UnityRuntimeServices.GetProperty(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))), "WeaponUp")) && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement != ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown && Soilder_1Movments.Life > 0 && (Input.GetKeyDown("1") || Input.GetKeyDown("2") || Input.GetKeyDown("3") || Input.GetKeyDown("4") || Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.E)))
         {
             int num = 0;
             // Q steps back one slot. Below 1 it wraps to slot 4 if grenades remain, otherwise to
@@ -42,7 +42,7 @@ public class SwitchWeapons : MonoBehaviour
             {
                 num = this.Selected_Weapon;
                 num--;
-                if (num <= 0 && ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
+                if (num <= 0 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
                 {
                     num = 4;
                 }
@@ -62,7 +62,7 @@ public class SwitchWeapons : MonoBehaviour
                 {
                     num = this.Selected_Weapon;
                     num++;
-                    if (num == 4 && ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).GrenadeCount <= 0)
+                    if (num == 4 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount <= 0)
                     {
                         num = 1;
                     }
@@ -95,7 +95,7 @@ public class SwitchWeapons : MonoBehaviour
                     }
                     else
                     {
-                        if (Input.GetKeyDown("4") && this.Selected_Weapon != 4 && ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
+                        if (Input.GetKeyDown("4") && this.Selected_Weapon != 4 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
                         {
                             num = 4;
                         }
@@ -108,37 +108,28 @@ public class SwitchWeapons : MonoBehaviour
             {
                 // Leaving scope view restores the cursor, the model height, a 60 degree field of
                 // view and normal mouse sensitivity before the weapon is lowered.
-                if (((GUITexture)((Component)this.MainPlayerObject.Find("SniperScope")).guiTexture).enabled)
+                if (this.MainPlayerObject.Find("SniperScope").guiTexture.enabled)
                 {
-                    ((GUITexture)((Component)this.MainPlayerObject.Find("SniperScope")).guiTexture).enabled = false;
-                    ((GUITexture)((Component)this.MainPlayerObject.Find("Cursor")).guiTexture).enabled = true;
-                    float num2 = -1.9f;
-                    Vector3 localPosition = ((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).transform.localPosition;
-                    float num3;
-                    localPosition.y = num3 = num2;
-                    Vector3 vector;
-                    ((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).transform.localPosition = vector = localPosition;
-                    ((Component)((Component)this.transform.parent).camera).camera.fieldOfView = 60f;
-                    ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).sensitivityX = 10;
-                    ((MouseLook_menu)((Component)this.transform.parent).GetComponent(typeof(MouseLook_menu))).sensitivityY = 15;
+                    this.MainPlayerObject.Find("SniperScope").guiTexture.enabled = false;
+                    this.MainPlayerObject.Find("Cursor").guiTexture.enabled = true;
+                    Vector3 localPosition = this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).localPosition;
+                    localPosition.y = -1.9f;
+                    this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).localPosition = localPosition;
+                    this.transform.parent.camera.fieldOfView = 60f;
+                    ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).sensitivityX = 10;
+                    ((MouseLook_menu)this.transform.parent.GetComponent(typeof(MouseLook_menu))).sensitivityY = 15;
                 }
-                ((WeaponsSounds)((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).GetComponent(typeof(WeaponsSounds))).AudioPlay(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown);
+                ((WeaponsSounds)this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).GetComponent(typeof(WeaponsSounds))).AudioPlay(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown);
                 // Only the lowering animation starts here. The model swap waits until that
                 // animation ends in the block below.
                 this.Selected_Weapon = num;
                 this.GUIChangeWeapons(this.Selected_Weapon);
-                ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement = ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown;
-                ((Component)((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).animation).animation.Play(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement);
-                SwitchWeapons switchWeapon = this;
+                ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement = ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown;
+                this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).animation.Play(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement);
                 // Both weapon lists are indexed by slot number 1 to 4, so index 0 is never read
                 // here.
-                object obj = ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).ListWeapponNemes[this.Selected_Weapon];
-                if (!(obj is string))
-                {
-                    obj = RuntimeServices.Coerce(obj, typeof(string));
-                }
-                switchWeapon.NextWeapon = (string)obj;
-                ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Damage = RuntimeServices.UnboxInt32(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).ListWeapponDamage[this.Selected_Weapon]);
+                this.NextWeapon = (string)RuntimeServices.Coerce(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).ListWeapponNemes[this.Selected_Weapon], typeof(string));
+                ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Damage = RuntimeServices.UnboxInt32(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).ListWeapponDamage[this.Selected_Weapon]);
                 // WeaponName is read again only when the lowering animation finishes, and then
                 // becomes CharPlayerName.
                 this.WeaponName = this.NextWeapon;
@@ -147,13 +138,13 @@ public class SwitchWeapons : MonoBehaviour
         // Once the lowering animation is within 0.02 seconds of its end, the new model is
         // activated and its raise animation and sound start. Movement then becomes WeaponUp, so
         // this block runs once per switch.
-        if (((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement == ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponDown && !(((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).animation[((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement].time <= ((Component)this.transform.Find(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName)).animation[((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement].length - 0.02f))
+        if (((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement == ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown && !(this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).animation[((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement].time <= this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).animation[((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement].length - 0.02f))
         {
             this.WeaponSwitch(this.NextWeapon);
-            ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).CharPlayerName = this.WeaponName;
-            ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement = ((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponUp;
-            ((Component)((Component)this.transform.Find(this.NextWeapon)).animation).animation.Play(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).Movement);
-            ((WeaponsSounds)((Component)this.transform.Find(this.NextWeapon)).GetComponent(typeof(WeaponsSounds))).AudioPlay(((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).WeaponUp);
+            ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName = this.WeaponName;
+            ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement = ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponUp;
+            this.transform.Find(this.NextWeapon).animation.Play(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement);
+            ((WeaponsSounds)this.transform.Find(this.NextWeapon).GetComponent(typeof(WeaponsSounds))).AudioPlay(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponUp);
         }
     }
 
@@ -163,15 +154,15 @@ public class SwitchWeapons : MonoBehaviour
     /// </summary>
     public virtual void WeaponSwitch(string name)
     {
-        for (int num = 0; num <= ((Component)this.transform).transform.childCount - 1; num++)
+        for (int i = 0; i <= this.transform.childCount - 1; i++)
         {
-            if (((Component)((Component)this.transform).transform.GetChild(num)).name == name)
+            if (this.transform.GetChild(i).name == name)
             {
-                ((Component)((Component)this.transform).transform.GetChild(num)).gameObject.SetActive(true);
+                this.transform.GetChild(i).gameObject.SetActive(true);
             }
             else
             {
-                ((Component)((Component)this.transform).transform.GetChild(num)).gameObject.SetActive(false);
+                this.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
     }
@@ -183,48 +174,48 @@ public class SwitchWeapons : MonoBehaviour
     /// </summary>
     public virtual void GUIChangeWeapons(int WeaponNumber)
     {
-        this.GUIWeaponsItems.GUI_Item1.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item1_Up;
-        this.GUIWeaponsItems.GUI_Item2.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item2_Up;
-        this.GUIWeaponsItems.GUI_Item3.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item3_Up;
-        this.GUIWeaponsItems.GUI_Item4.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item4_Up;
+        this.GUIWeaponsItems.GUI_Item1.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item1_Up;
+        this.GUIWeaponsItems.GUI_Item2.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item2_Up;
+        this.GUIWeaponsItems.GUI_Item3.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item3_Up;
+        this.GUIWeaponsItems.GUI_Item4.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item4_Up;
         // GrenadeNum is checked for null only here. Slot 4 looks it up again without a check.
-        if (((UnityEngine.Object)GameObject.Find("GrenadeNum")) != null)
+        if (GameObject.Find("GrenadeNum") != null)
         {
-            ((GUIText)GameObject.Find("GrenadeNum").guiText).enabled = false;
+            GameObject.Find("GrenadeNum").guiText.enabled = false;
         }
         if (WeaponNumber == 1)
         {
-            this.GUIWeaponsItems.GUI_Item1.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item1_Down;
-            this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Weapon_1;
-            ((GUIText)GameObject.Find("Bullets").guiText).enabled = false;
+            this.GUIWeaponsItems.GUI_Item1.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item1_Down;
+            this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = this.GUIWeaponsTextures.GUI_Weapon_1;
+            GameObject.Find("Bullets").guiText.enabled = false;
         }
         else
         {
             if (WeaponNumber == 2)
             {
-                this.GUIWeaponsItems.GUI_Item2.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item2_Down;
-                this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Weapon_2;
-                GameObject.Find("Bullets").guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((object)((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).ListWeapponStore[2]).ToString(), "/"), ((object)((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).ListWeapponBullets[2]).ToString());
-                ((GUIText)GameObject.Find("Bullets").guiText).enabled = true;
+                this.GUIWeaponsItems.GUI_Item2.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item2_Down;
+                this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = this.GUIWeaponsTextures.GUI_Weapon_2;
+                GameObject.Find("Bullets").guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).ListWeapponStore[2].ToString(), "/"), ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).ListWeapponBullets[2].ToString());
+                GameObject.Find("Bullets").guiText.enabled = true;
             }
             else
             {
                 if (WeaponNumber == 3)
                 {
-                    this.GUIWeaponsItems.GUI_Item3.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item3_Down;
-                    this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Weapon_3;
-                    GameObject.Find("Bullets").guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((object)((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).ListWeapponStore[3]).ToString(), "/"), ((object)((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).ListWeapponBullets[3]).ToString());
-                    ((GUIText)GameObject.Find("Bullets").guiText).enabled = true;
+                    this.GUIWeaponsItems.GUI_Item3.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item3_Down;
+                    this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = this.GUIWeaponsTextures.GUI_Weapon_3;
+                    GameObject.Find("Bullets").guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).ListWeapponStore[3].ToString(), "/"), ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).ListWeapponBullets[3].ToString());
+                    GameObject.Find("Bullets").guiText.enabled = true;
                 }
                 else
                 {
                     if (WeaponNumber == 4)
                     {
-                        this.GUIWeaponsItems.GUI_Item4.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Item4_Down;
-                        this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = (Texture)this.GUIWeaponsTextures.GUI_Weapon_4;
-                        ((GUIText)GameObject.Find("Bullets").guiText).enabled = false;
-                        GameObject.Find("GrenadeNum").guiText.text = (((Soilder_1Movments)((Component)this.PlayerControler).GetComponent(typeof(Soilder_1Movments))).GrenadeCount.ToString());
-                        ((GUIText)GameObject.Find("GrenadeNum").guiText).enabled = true;
+                        this.GUIWeaponsItems.GUI_Item4.guiTexture.texture = this.GUIWeaponsTextures.GUI_Item4_Down;
+                        this.GUIWeaponsItems.GUI_Weapon.guiTexture.texture = this.GUIWeaponsTextures.GUI_Weapon_4;
+                        GameObject.Find("Bullets").guiText.enabled = false;
+                        GameObject.Find("GrenadeNum").guiText.text = ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount.ToString();
+                        GameObject.Find("GrenadeNum").guiText.enabled = true;
                     }
                 }
             }
