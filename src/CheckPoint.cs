@@ -60,42 +60,16 @@ public class CheckPoint : MonoBehaviour
 			GetComponent<Soilder_1Movments>().StartWeapon(3);
 		}
 		// In both branches the player goes back to the fixed local position (445, 5, 610).
-		int x = 445;
-		Vector3 vector = GameObject.Find("Player").transform.localPosition;
-		float num;
-		vector.x = num = x;
-		Vector3 position;
-		GameObject.Find("Player").transform.localPosition = position = vector;
-		float y = 5;
-		Vector3 vector2 = GameObject.Find("Player").transform.localPosition;
-		float num2;
-		vector2.y = num2 = y;
-		Vector3 position2;
-		GameObject.Find("Player").transform.localPosition = position2 = vector2;
-		int z = 610;
-		Vector3 vector3 = GameObject.Find("Player").transform.localPosition;
-		float num3;
-		vector3.z = num3 = z;
-		Vector3 position3;
-		GameObject.Find("Player").transform.localPosition = position3 = vector3;
-		int x2 = 0;
-		Quaternion quaternion = GameObject.Find("Player").transform.localRotation;
-		float num4;
-		quaternion.x = num4 = x2;
-		Quaternion localRotation;
-		GameObject.Find("Player").transform.localRotation = localRotation = quaternion;
-		int y2 = 0;
-		Quaternion quaternion2 = GameObject.Find("Player").transform.localRotation;
-		float num5;
-		quaternion2.y = num5 = y2;
-		Quaternion localRotation2;
-		GameObject.Find("Player").transform.localRotation = localRotation2 = quaternion2;
-		int z2 = 0;
-		Quaternion quaternion3 = GameObject.Find("Player").transform.localRotation;
-		float num6;
-		quaternion3.z = num6 = z2;
-		Quaternion localRotation3;
-		GameObject.Find("Player").transform.localRotation = localRotation3 = quaternion3;
+		Vector3 position = GameObject.Find("Player").transform.localPosition;
+		position.x = 445;
+		position.y = 5;
+		position.z = 610;
+		GameObject.Find("Player").transform.localPosition = position;
+		Quaternion rotation = GameObject.Find("Player").transform.localRotation;
+		rotation.x = 0;
+		rotation.y = 0;
+		rotation.z = 0;
+		GameObject.Find("Player").transform.localRotation = rotation;
 		// This hides the death and menu overlays, clears ImDied, and resets the controller's
 		// height and centre. The game is unpaused last.
 		GameObject.Find("LoadGame").guiTexture.enabled = false;
@@ -103,7 +77,7 @@ public class CheckPoint : MonoBehaviour
 		GameObject.Find("Blackscreen").guiTexture.enabled = false;
 		GameObject.Find("Player").GetComponent<Soilder_1Movments>().ImDied = false;
 		GameObject.Find("Player").GetComponent<CharacterController>().height = 2.3f;
-		GameObject.Find("Player").GetComponent<CharacterController>().center = new Vector3((float)0,1.02f,0.12f);
+		GameObject.Find("Player").GetComponent<CharacterController>().center = new Vector3(0,1.02f,0.12f);
 		Screen.showCursor = false;
 		Soilder_1Movments.StopGame = false;
 	}
