@@ -107,12 +107,9 @@ public class MenuItem : MonoBehaviour
 		{
 			// This adds back the Y that OnMouseDown subtracted, so a full click leaves the button
 			// where it started.
-			float y2 = transform.position.y + ButtonPosition.Y;
-			Vector3 vector2 = transform.position;
-			float num2;
-			vector2.y = num2 = y2;
-			Vector3 position;
-			transform.position = position = vector2;
+			Vector3 position = transform.position;
+			position.y += ButtonPosition.Y;
+			transform.position = position;
 		}
 		if (ButtonsFunctions.Resume)
 		{
