@@ -23,7 +23,7 @@ public class Enemies : MonoBehaviour
 	public Character_Animations CharacterAnimations = new Character_Animations();
 	public int MovingSpeed = 10;
 	public int RotationSpeed = 20;
-	public Vector3 MovingToThePosition = new Vector3(0, 0, 0);
+	public Vector3 MovingToThePosition = Vector3.zero;
 	public string DoThisAnimation = "stand";
 	private Vector3 MovingDirection;
 	public bool GetHited;
@@ -101,8 +101,8 @@ public class Enemies : MonoBehaviour
 			{
 				transform.animation.Play(CharacterAnimations.Die);
 				((CharacterController) transform.GetComponent(typeof (CharacterController))).enabled = false;
-				var rot = transform.position; rot.y = (float)(transform.position.y - 0.3F);
-				transform.position = rot;
+				var pos = transform.position; pos.y = transform.position.y - 0.3F;
+				transform.position = pos;
 				// Died makes this branch run once: sink 0.3 units once, then remove after 5 s.
 				Invoke("Destroy",5);
 				Died = true;
