@@ -105,7 +105,7 @@ public class ItemSelect : MonoBehaviour{
 						audio.Play();
 					// Smoke is spawned at every hit, aligned so its up axis follows the surface
 					// normal.
-					Transform Smok = (Transform)Instantiate(Smoke, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
+					Instantiate(Smoke, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
 							if(hit.collider.tag == "enemy")
 							{
 								// A character already dying cannot be chosen twice.

@@ -496,10 +496,8 @@ public class Soilder_1Movments : MonoBehaviour
     {
         ((WeaponsSounds)this.WeaponsHandel.transform.Find(CharPlayerName).GetComponent(typeof(WeaponsSounds)))
         .AudioPlay(Shoot);
-        Vector3 forward;
+        Vector3 forward = GameObject.Find("ShootPointer").transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
-        forward = GameObject.Find("ShootPointer").transform.TransformDirection(new Vector3(0, 0, 1));
-        hit = new RaycastHit();
         // Melee range is 2 units, and only colliders tagged "enemy" take damage.
         if (Physics.Raycast(GameObject.Find("ShootPointer").transform.position, forward, out hit, 2f) && hit.collider.tag == "enemy")
         {
@@ -521,18 +519,15 @@ public class Soilder_1Movments : MonoBehaviour
         ((WeaponsSounds)this.WeaponsHandel.transform.Find(CharPlayerName).GetComponent(typeof(WeaponsSounds)))
         .AudioPlay(Shoot);
         GameObject.Find("Firelight").light.enabled = true;
-        Vector3 forward;
+        Vector3 forward = GameObject.Find("ShootPointer").transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
-        forward = GameObject.Find("ShootPointer").transform.TransformDirection(new Vector3(0, 0, 1));
-        hit = new RaycastHit();
         // The shot reaches 100 units. Enemies get smoke only; other surfaces get smoke and a
         // bullet mark, except ones tagged "Noeffect".
         if (Physics.Raycast(GameObject.Find("ShootPointer").transform.position, forward, out hit, 100f))
         {
             if (hit.collider.tag == "enemy")
             {
-                Transform aHole;
-                aHole = (Transform)UnityEngine.Object.Instantiate(this.Smoke, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
+                UnityEngine.Object.Instantiate(this.Smoke, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
                 ((Enemies)hit.collider.gameObject.GetComponent(typeof(Enemies))).Life = ((Enemies)hit.collider
                 .gameObject.GetComponent(typeof(Enemies))).Life - this.Damage;
                 if (((Enemies)hit.collider.gameObject.GetComponent(typeof(Enemies))).Life > 0)
@@ -547,10 +542,8 @@ public class Soilder_1Movments : MonoBehaviour
             {
                 if (hit.collider.tag != "Noeffect")
                 {
-                    Transform holeForStop;
-                    holeForStop = (Transform)UnityEngine.Object.Instantiate(this.Smoke, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
-                    Transform holeForBullet;
-                    holeForBullet = (Transform)UnityEngine.Object.Instantiate(this.BulletSight, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
+                    UnityEngine.Object.Instantiate(this.Smoke, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
+                    UnityEngine.Object.Instantiate(this.BulletSight, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
                 }
             }
         }
