@@ -35,22 +35,22 @@ public class SwitchWeapons : MonoBehaviour
         // alive, so one switch never overlaps another.
         if (!RuntimeServices.EqualityOperator(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement, UnityRuntimeServices.GetProperty(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))), "WeaponUp")) && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement != ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown && Soilder_1Movments.Life > 0 && (Input.GetKeyDown("1") || Input.GetKeyDown("2") || Input.GetKeyDown("3") || Input.GetKeyDown("4") || Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.E)))
         {
-            int num = 0;
+            int slot = 0;
             // Q steps back one slot. Below 1 it wraps to slot 4 if grenades remain, otherwise to
             // slot 3, so an empty grenade slot is skipped.
             if (Input.GetKeyDown(KeyCode.Q))
             {
-                num = this.Selected_Weapon;
-                num--;
-                if (num <= 0 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
+                slot = this.Selected_Weapon;
+                slot--;
+                if (slot <= 0 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
                 {
-                    num = 4;
+                    slot = 4;
                 }
                 else
                 {
-                    if (num <= 0)
+                    if (slot <= 0)
                     {
-                        num = 3;
+                        slot = 3;
                     }
                 }
             }
@@ -60,51 +60,51 @@ public class SwitchWeapons : MonoBehaviour
                 // wraps to 1.
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    num = this.Selected_Weapon;
-                    num++;
-                    if (num == 4 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount <= 0)
+                    slot = this.Selected_Weapon;
+                    slot++;
+                    if (slot == 4 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount <= 0)
                     {
-                        num = 1;
+                        slot = 1;
                     }
                     else
                     {
-                        if (num == 5)
+                        if (slot == 5)
                         {
-                            num = 1;
+                            slot = 1;
                         }
                     }
                 }
             }
             // A number key overrides Q or E pressed in the same frame. Pressing the key of the
-            // weapon already held leaves num at zero unless Q or E also set it.
+            // weapon already held leaves slot at zero unless Q or E also set it.
             if (Input.GetKeyDown("1") && this.Selected_Weapon != 1)
             {
-                num = 1;
+                slot = 1;
             }
             else
             {
                 if (Input.GetKeyDown("2") && this.Selected_Weapon != 2)
                 {
-                    num = 2;
+                    slot = 2;
                 }
                 else
                 {
                     if (Input.GetKeyDown("3") && this.Selected_Weapon != 3)
                     {
-                        num = 3;
+                        slot = 3;
                     }
                     else
                     {
                         if (Input.GetKeyDown("4") && this.Selected_Weapon != 4 && ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).GrenadeCount > 0)
                         {
-                            num = 4;
+                            slot = 4;
                         }
                     }
                 }
             }
             // Zero means no valid target slot, for example key 4 with no grenades, so nothing
             // changes.
-            if (num > 0)
+            if (slot > 0)
             {
                 // Leaving scope view restores the cursor, the model height, a 60 degree field of
                 // view and normal mouse sensitivity before the weapon is lowered.
@@ -122,7 +122,7 @@ public class SwitchWeapons : MonoBehaviour
                 ((WeaponsSounds)this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).GetComponent(typeof(WeaponsSounds))).AudioPlay(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown);
                 // Only the lowering animation starts here. The model swap waits until that
                 // animation ends in the block below.
-                this.Selected_Weapon = num;
+                this.Selected_Weapon = slot;
                 this.GUIChangeWeapons(this.Selected_Weapon);
                 ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement = ((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).WeaponDown;
                 this.transform.Find(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).CharPlayerName).animation.Play(((Soilder_1Movments)this.PlayerControler.GetComponent(typeof(Soilder_1Movments))).Movement);
