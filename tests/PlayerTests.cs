@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The player's jobs in Level_1.
+// What the player does in Level_1.
 public class PlayerTests
 {
     static Soilder_1Movments Soldier => Session.Script<Soilder_1Movments>("Player");

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The world's jobs in Level_1: enemies, car parts, delivery, death, checkpoint and the menus.
+// The world of Level_1: enemies, car parts, delivery, death, checkpoint and the menus.
 public class WorldTests
 {
     static Enemies Enemy => Session.Script<Enemies>("Enemy(Clone)");
