@@ -101,7 +101,7 @@ public class Enemies : MonoBehaviour
 			{
 				transform.animation.Play(CharacterAnimations.Die);
 				((CharacterController) transform.GetComponent(typeof (CharacterController))).enabled = false;
-				var pos = transform.position; pos.y = transform.position.y - 0.3F;
+				var pos = transform.position; pos.y -= 0.3F;
 				transform.position = pos;
 				// Died makes this branch run once: sink 0.3 units once, then remove after 5 s.
 				Invoke("Destroy",5);
